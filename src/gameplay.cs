@@ -408,7 +408,6 @@ public class gameplay : MonoBehaviour
         Currentlevel = PlayerPrefs.GetInt("Level");
         find = false;
         i = 0;
-        j = 0;
         m = 0;
 
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);

@@ -70,6 +70,11 @@ public class inappurchase : MonoBehaviour
         ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoCompleted;
     }
 
+    void OnDestroy()
+    {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoCompleted;
+    }
+
     // Update is called once per frame
     void Update()
     {
