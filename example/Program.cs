@@ -139,6 +139,8 @@ public static class Program
         shop.InAppCamera = Obj("InAppCamera");
         shop.scoretxt = Add<Text>("scoretxt");
         shop.Playerprice = Add<Text>("Playerprice");
+        shop.Playerprice.text = "0";
+        shop.camPos = Enumerable.Range(0, 3).Select(c => Obj("camPos" + c).transform).ToArray();
         shop.otherThings = new[] { Obj("back"), Obj("forward") };
         shop.PlayerSets = new GameObject[3];
         shop.TexturePnls = new GameObject[3];

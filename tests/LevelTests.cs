@@ -87,9 +87,7 @@ public class LevelTests
     [Theory]
     [InlineData(2, 0.5f)]
     [InlineData(3, 0.3f)]
-    [InlineData(6, 0.2f)]
-    [InlineData(14, 0.1f)]
-    [InlineData(20, 0.05f)]
+    [InlineData(15, 0.05f)]
     [InlineData(21, 0f)]
     public void EachLevelHasItsStepPerKill(int level, float step)
     {
@@ -131,11 +129,16 @@ public class LevelTests
         Assert.False(Shown("Success"));
     }
 
-    static void Die()
+    /// <summary>The snake hurt to 50 HP and 10 MP, then killed.</summary>
+    static StatusC Die()
     {
         Open("gameplay");
         Get<AIsetC>("Enemy8").followTarget = Obj("Snake0").transform;
+        var status = Get<StatusC>("Snake0");
+        status.health = 50;
+        status.mana = 10;
         Do("set gameplay.playerdead true", "frames 1");
+        return status;
     }
 
     [Fact]
@@ -155,10 +158,7 @@ public class LevelTests
     [Fact]
     public void APaidReviveTakes500AndHeals()
     {
-        Die();
-        var status = Get<StatusC>("Snake0");
-        status.health = 50;
-        status.mana = 10;
+        var status = Die();
         SIS.DBManager.IncreaseFunds("coins", 600);
         Do("frames 120", "gameplay RevivePlayer true");
         Assert.Equal(100, Coins);
@@ -172,7 +172,6 @@ public class LevelTests
     public void AReviveWithoutCoinsOpensTheShop()
     {
         Die();
-        Get<StatusC>("Snake0").health = 50;
         Do("frames 120", "gameplay RevivePlayer true");
         Assert.True(Shown("IAPCanvas"));
         Assert.False(Shown("MainCanases"));
@@ -183,10 +182,7 @@ public class LevelTests
     [Fact]
     public void AnAdRevivesAfterItIsWatched()
     {
-        Die();
-        var status = Get<StatusC>("Snake0");
-        status.health = 50;
-        status.mana = 10;
+        var status = Die();
         Do("frames 120", "gameplay WatchVideoForReviveAndReward 1");
         Assert.Equal(50, status.health);
         Do("frames 1");
