@@ -222,7 +222,7 @@ namespace UnityEngine
             pendingScene = null;
             foreach (var o in objects.ToArray())
             {
-                foreach (var b in o.components.OfType<MonoBehaviour>().Where(b => b.Method("OnDestroy") != null))
+                foreach (var b in o.components.OfType<MonoBehaviour>())
                 {
                     Guard(() => b.Call("OnDestroy", null));
                 }
