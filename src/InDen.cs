@@ -75,6 +75,8 @@ public class InDen : MonoBehaviour
         }
         if (!sleepplayer)
         {
+            // A sleep loop still waiting to start is cancelled.
+            StopAllCoroutines();
             cfpp1.SetActive(true);
             Playeranim.Play("EndRest");
             Mateanim.Play("EndRest");

@@ -403,6 +403,11 @@ public class gameplay : MonoBehaviour
         { ConsoliAds.Instance.ShowInterstitial(1); }
         Time.timeScale = 1;
         Currentlevel++;
+        // Level 20 is the last one; after it, play starts again at level 1.
+        if (Currentlevel > 20)
+        {
+            Currentlevel = 1;
+        }
         PlayerPrefs.SetInt("Level", Currentlevel);
         // Reading back the value just saved keeps the field equal to the stored level.
         Currentlevel = PlayerPrefs.GetInt("Level");

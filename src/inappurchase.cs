@@ -214,8 +214,8 @@ public class inappurchase : MonoBehaviour
     public void close()
     {
         watchVideoPanel.SetActive(false);
-        buyy.SetActive(true);
-        playbtn.SetActive(false);
+        buyy.SetActive(PlayerPrefs.GetInt(playerData[playerNo].player[textureNo].name) == 0);
+        playbtn.SetActive(PlayerPrefs.GetInt(playerData[playerNo].player[textureNo].name) == 1);
     }
     public void getCoins()
     {
@@ -232,8 +232,8 @@ public class inappurchase : MonoBehaviour
     void onRewardedVideoCompleted()
     {
 
-        buyy.SetActive(true);
-        playbtn.SetActive(false);
+        buyy.SetActive(PlayerPrefs.GetInt(playerData[playerNo].player[textureNo].name) == 0);
+        playbtn.SetActive(PlayerPrefs.GetInt(playerData[playerNo].player[textureNo].name) == 1);
         watchVideoPanel.SetActive(false);
         scorecount += 500;
         SIS.DBManager.IncreaseFunds("coins", 500);
@@ -243,8 +243,8 @@ public class inappurchase : MonoBehaviour
     public void NoWatchVideo()
     {
         watchVideoPanel.SetActive(false);
-        buyy.SetActive(true);
-        playbtn.SetActive(false);
+        buyy.SetActive(PlayerPrefs.GetInt(playerData[playerNo].player[textureNo].name) == 0);
+        playbtn.SetActive(PlayerPrefs.GetInt(playerData[playerNo].player[textureNo].name) == 1);
     }
 
     public void GotoHome()

@@ -18,7 +18,7 @@ public class loading : MonoBehaviour
         taptxt.gameObject.SetActive(false);
         // The scene load starts as soon as the screen opens, so the bar and tap button only show
         // if that load takes a while.
-        Application.LoadLevel(3);
+        Application.LoadLevelAsync(3);
     }
 
     // Update is called once per frame

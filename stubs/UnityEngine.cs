@@ -105,6 +105,7 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Call(methodName, null));
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
 
         internal MethodInfo Method(string name) =>
             GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -204,6 +205,8 @@ namespace UnityEngine
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body) =>
             Step(new Routine { owner = owner, body = body });
 
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         static void Step(Routine r)
         {
             routines.Remove(r);
@@ -259,6 +262,8 @@ namespace UnityEngine
     {
         public static event Action quitting;
         public static void LoadLevel(int index) => Engine.pendingScene = Engine.buildList[index];
+        /// <summary>Building a scene takes no time here, so the load ends with this frame.</summary>
+        public static void LoadLevelAsync(int index) => LoadLevel(index);
         public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
         public static void Quit() => quitting?.Invoke();
     }

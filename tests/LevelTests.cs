@@ -114,18 +114,20 @@ public class LevelTests
         AssertPlaying(false);
     }
 
-    [Fact]
-    public void TheNextLevelReloadsWithItsEnemies()
+    [Theory]
+    [InlineData(1, 1, 2, "0 3 4")]
+    [InlineData(20, 20, 1, "8 9")]
+    public void TheNextLevelReloadsWithItsEnemies(int level, int kills, int next, string enemies)
     {
-        Open("gameplay");
-        Kills(1);
+        Open("gameplay", ("StartLevel", 2), ("Level", level));
+        Kills(kills);
         Do("frames 180", "gameplay CompleteMission", "frames 2");
         Assert.Contains("ConsoliAds: ShowInterstitial 1", Log);
-        Assert.DoesNotContain("Level2", Log);
-        Assert.Equal(2, PlayerPrefs.GetInt("Level"));
+        Assert.DoesNotContain("Level" + next + " /", Log);
+        Assert.Equal(next, PlayerPrefs.GetInt("Level"));
         Assert.Same(Get<gameplay>("gameplay"), gameplay.ins);
-        Assert.Equal(2, gameplay.ins.Currentlevel);
-        Assert.Equal(new[] { "0", "3", "4" }, EnemiesOn());
+        Assert.Equal(next, gameplay.ins.Currentlevel);
+        Assert.Equal(enemies, string.Join(" ", EnemiesOn()));
         Assert.False(Shown("Success"));
     }
 

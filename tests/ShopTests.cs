@@ -89,10 +89,13 @@ public class ShopTests
         Assert.Equal(500, Coins);
         Assert.False(Shown("watchVideoPanel"));
         Assert.Contains("GameAnalytics: Complete Video / reward500\nConsoliAds: LoadRewarded 3", Log);
+        AssertSkin("Player0Skin0", "0", true);
         Do("shop getCoins", "shop close");
         Assert.False(Shown("watchVideoPanel"));
-        Do("shop getCoins", "shop NoWatchVideo");
+        AssertSkin("Player0Skin0", "0", true);
+        Do("shop ChooseTexture 1", "shop getCoins", "shop NoWatchVideo");
         Assert.False(Shown("watchVideoPanel"));
+        AssertSkin("Player0Skin1", "500", false);
     }
 
     [Fact]
