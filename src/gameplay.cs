@@ -46,7 +46,7 @@ public class gameplay : MonoBehaviour
     public GameObject InfoCam;
     public GameObject human;
 
-    int setTexture;
+    int playerNo;
 
 
     [Separator("Arrays")]
@@ -90,7 +90,7 @@ public class gameplay : MonoBehaviour
     [HideInInspector]
     public bool completed;
 
-    int i = 0, j = 0, m = 0;
+    int enemiesSet = 0, successStarted = 0, m = 0;
     int sky;
     int lvlScore;
     int time;
@@ -154,9 +154,9 @@ public class gameplay : MonoBehaviour
         TotalScore = SIS.DBManager.GetFunds("coins");
         totalScoreScene.text = TotalScore.ToString();
         // The stored index must be inside the Snake array, otherwise the lines below throw.
-        setTexture = PlayerPrefs.GetInt("Player");
-        Snake[setTexture].gameObject.SetActive(true);
-        minimap.Target = Snake[setTexture];
+        playerNo = PlayerPrefs.GetInt("Player");
+        Snake[playerNo].gameObject.SetActive(true);
+        minimap.Target = Snake[playerNo];
         Success.SetActive(false);
         pause.SetActive(false);
         fail.SetActive(false);
@@ -186,7 +186,7 @@ public class gameplay : MonoBehaviour
 
 
         AttacksLeft.text = PlayerPrefs.GetInt("AttackCount").ToString();
-        setTexture = PlayerPrefs.GetInt("Player");
+        playerNo = PlayerPrefs.GetInt("Player");
 
     }
     // Update is called once per frame
@@ -366,14 +366,14 @@ public class gameplay : MonoBehaviour
         }
 
 
-        // j makes sure the success coroutine starts only once per scene, even though the bar stays
-        // full on later frames.
-        if (lvlimg.fillAmount >= 1 && j == 0)
+        // successStarted makes sure the success coroutine starts only once per scene, even though
+        // the bar stays full on later frames.
+        if (lvlimg.fillAmount >= 1 && successStarted == 0)
         {
 
             print(lvlimg.fillAmount);
             StartCoroutine("successwait");
-            j = 1;
+            successStarted = 1;
         }
 
 
@@ -412,7 +412,7 @@ public class gameplay : MonoBehaviour
         // Reading back the value just saved keeps the field equal to the stored level.
         Currentlevel = PlayerPrefs.GetInt("Level");
         find = false;
-        i = 0;
+        enemiesSet = 0;
         m = 0;
 
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
@@ -485,7 +485,7 @@ public class gameplay : MonoBehaviour
     {
         MainCanases.SetActive(false);
         IAPCanvas.SetActive(true);
-        if (Snake[setTexture].gameObject.activeSelf)
+        if (Snake[playerNo].gameObject.activeSelf)
             TagPlayer(false);
     }
 
@@ -497,7 +497,7 @@ public class gameplay : MonoBehaviour
     {
         if (!val)
         {
-            Snake[setTexture].gameObject.tag = "Untagged";
+            Snake[playerNo].gameObject.tag = "Untagged";
             GameObject[] ens= GameObject.FindGameObjectsWithTag("Enemy");
             if (ens.Length > 0)
             {
@@ -513,7 +513,7 @@ public class gameplay : MonoBehaviour
         }
         else
         {
-            Snake[setTexture].gameObject.tag = "Player";
+            Snake[playerNo].gameObject.tag = "Player";
 
         }
     }
@@ -589,10 +589,10 @@ public class gameplay : MonoBehaviour
         }
         // The tag is set back so enemies can find the player again after the fail screen untagged
         // it.
-        Snake[setTexture].gameObject.tag = "Player";
-        Snake[setTexture].gameObject.SetActive(true);
-        Snake[setTexture].GetComponent<StatusC>().Heal(hp, mp);
-        Snake[setTexture].GetComponent<StatusC>().dead = false;
+        Snake[playerNo].gameObject.tag = "Player";
+        Snake[playerNo].gameObject.SetActive(true);
+        Snake[playerNo].GetComponent<StatusC>().Heal(hp, mp);
+        Snake[playerNo].GetComponent<StatusC>().dead = false;
         playerdead = false;
         fail.SetActive(false);
         cfpp.SetActive(true);
@@ -683,9 +683,9 @@ public class gameplay : MonoBehaviour
 
     }
     /// <summary>
-    /// This runs on every frame, but i makes each level's enemy set be enabled only once per scene;
-    /// the human is on only from level 3. The listed indices must exist in Enemy. Levels 10 to 20
-    /// enable the whole array.
+    /// This runs on every frame, but enemiesSet makes each level's enemy set be enabled only once
+    /// per scene; the human is on only from level 3. The listed indices must exist in Enemy.
+    /// Levels 10 to 20 enable the whole array.
     /// </summary>
     public void SetEnemies()
     {
@@ -695,7 +695,7 @@ public class gameplay : MonoBehaviour
             human.SetActive(false);
         }
         else { human.SetActive(true); }
-        if (Currentlevel == 1 && i == 0)
+        if (Currentlevel == 1 && enemiesSet == 0)
         {
             int[] active = { 8, 9 };
             for (int j = 0; j < active.Length; j++)
@@ -704,10 +704,10 @@ public class gameplay : MonoBehaviour
             }
 
 
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 2 && i == 0)
+        if (Currentlevel == 2 && enemiesSet == 0)
         {
             int[] active = { 0, 3, 4 };
             for (int j = 0; j < active.Length; j++)
@@ -715,29 +715,29 @@ public class gameplay : MonoBehaviour
                 Enemy[active[j]].SetActive(true);
             }
 
-            i = 1;
+            enemiesSet = 1;
         }
-        if (Currentlevel == 3 && i == 0)
+        if (Currentlevel == 3 && enemiesSet == 0)
         {
             int[] active = { 0, 10, 11, 15, 16, 17, 18 };
             for (int j = 0; j < active.Length; j++)
             {
                 Enemy[active[j]].SetActive(true);
             }
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 4 && i == 0)
+        if (Currentlevel == 4 && enemiesSet == 0)
         {
             int[] active = { 0, 4, 3, 23, 15, 16, 17, 18 };
             for (int j = 0; j < active.Length; j++)
             {
                 Enemy[active[j]].SetActive(true);
             }
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 5 && i == 0)
+        if (Currentlevel == 5 && enemiesSet == 0)
         {
             int[] active = { 0, 3, 11, 8, 9, 24, 21, 15, 16, 17 };
             for (int j = 0; j < active.Length; j++)
@@ -745,10 +745,10 @@ public class gameplay : MonoBehaviour
                 Enemy[active[j]].SetActive(true);
             }
            
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 6 && i == 0)
+        if (Currentlevel == 6 && enemiesSet == 0)
         {
             int[] active = { 1, 2, 6, 7, 5, 8, 9, 24, 21, 15 };
             for (int j = 0; j < active.Length; j++)
@@ -756,9 +756,9 @@ public class gameplay : MonoBehaviour
                 Enemy[active[j]].SetActive(true);
             }
             
-            i = 1;
+            enemiesSet = 1;
         }
-        if (Currentlevel == 7 && i == 0)
+        if (Currentlevel == 7 && enemiesSet == 0)
         {
             int[] active = { 1, 2, 6, 7, 5, 8, 9, 12, 13, 24, 21, 15 };
             for (int j = 0; j < active.Length; j++)
@@ -766,9 +766,9 @@ public class gameplay : MonoBehaviour
                 Enemy[active[j]].SetActive(true);
             }
            
-            i = 1;
+            enemiesSet = 1;
         }
-        if (Currentlevel == 8 && i == 0)
+        if (Currentlevel == 8 && enemiesSet == 0)
         {
             int[] active = { 1, 2, 6, 7, 5, 8, 9, 12, 13, 24, 21, 15, 16, 17, 18 };
             for (int j = 0; j < active.Length; j++)
@@ -776,10 +776,10 @@ public class gameplay : MonoBehaviour
                 Enemy[active[j]].SetActive(true);
             }
             
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 9 && i == 0)
+        if (Currentlevel == 9 && enemiesSet == 0)
         {
             int[] active = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15 };
             for (int j = 0; j < active.Length; j++)
@@ -787,35 +787,20 @@ public class gameplay : MonoBehaviour
                 Enemy[active[j]].SetActive(true);
             }
             
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 10 && i == 0)
+        if (Currentlevel == 10 && enemiesSet == 0)
         {
             for (int j = 0; j < Enemy.Length; j++)
             {
 
                 Enemy[j].SetActive(true);
             }
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 11 && i == 0)
-
-        {
-
-            for (int j = 0; j < Enemy.Length; j++)
-            {
-
-                Enemy[j].SetActive(true);
-
-            }
-
-            i = 1;
-
-        }
-
-        if (Currentlevel == 12 && i == 0)
+        if (Currentlevel == 11 && enemiesSet == 0)
 
         {
 
@@ -826,11 +811,26 @@ public class gameplay : MonoBehaviour
 
             }
 
-            i = 1;
+            enemiesSet = 1;
 
         }
 
-        if (Currentlevel == 13 && i == 0)
+        if (Currentlevel == 12 && enemiesSet == 0)
+
+        {
+
+            for (int j = 0; j < Enemy.Length; j++)
+            {
+
+                Enemy[j].SetActive(true);
+
+            }
+
+            enemiesSet = 1;
+
+        }
+
+        if (Currentlevel == 13 && enemiesSet == 0)
         {
             for (int j = 0; j < Enemy.Length; j++)
             {
@@ -839,10 +839,10 @@ public class gameplay : MonoBehaviour
 
             }
 
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 14 && i == 0)
+        if (Currentlevel == 14 && enemiesSet == 0)
         {
             for (int j = 0; j < Enemy.Length; j++)
             {
@@ -851,10 +851,10 @@ public class gameplay : MonoBehaviour
 
             }
 
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 15 && i == 0)
+        if (Currentlevel == 15 && enemiesSet == 0)
         {
             for (int j = 0; j < Enemy.Length; j++)
             {
@@ -864,10 +864,10 @@ public class gameplay : MonoBehaviour
             
             }
 
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 16 && i == 0)
+        if (Currentlevel == 16 && enemiesSet == 0)
 
         {
 
@@ -878,11 +878,11 @@ public class gameplay : MonoBehaviour
 
             }
 
-            i = 1;
+            enemiesSet = 1;
 
         }
 
-        if (Currentlevel == 17 && i == 0)
+        if (Currentlevel == 17 && enemiesSet == 0)
 
         {
 
@@ -893,11 +893,11 @@ public class gameplay : MonoBehaviour
 
             }
 
-            i = 1;
+            enemiesSet = 1;
 
         }
 
-        if (Currentlevel == 18 && i == 0)
+        if (Currentlevel == 18 && enemiesSet == 0)
         {
             for (int j = 0; j < Enemy.Length; j++)
             {
@@ -906,10 +906,10 @@ public class gameplay : MonoBehaviour
 
             }
 
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 19 && i == 0)
+        if (Currentlevel == 19 && enemiesSet == 0)
         {
             for (int j = 0; j < Enemy.Length; j++)
             {
@@ -918,10 +918,10 @@ public class gameplay : MonoBehaviour
 
             }
 
-            i = 1;
+            enemiesSet = 1;
         }
 
-        if (Currentlevel == 20 && i == 0)
+        if (Currentlevel == 20 && enemiesSet == 0)
         {
             for (int j = 0; j < Enemy.Length; j++)
             {
@@ -930,7 +930,7 @@ public class gameplay : MonoBehaviour
 
             }
 
-            i = 1;
+            enemiesSet = 1;
         }
 
     }
@@ -942,14 +942,14 @@ public class gameplay : MonoBehaviour
     public void ShowAd(string zone = "rewardedVideo")
     {
         ShowOptions options = new ShowOptions();
-        options.resultCallback = AdCallbackhanler;
+        options.resultCallback = AdCallbackHandler;
         if (Advertisement.IsReady(zone))
         {
             Advertisement.Show(zone, options);
         }
 
     }
-    private void AdCallbackhanler(ShowResult result)
+    private void AdCallbackHandler(ShowResult result)
     {
         switch (result)
         {
