@@ -352,7 +352,6 @@ public class gameplay : MonoBehaviour
                 // Each kill adds 300 to the level score and puts the same 300 coins into the
                 // wallet at once.
                 lvlScore += 300;
-                int sc = SIS.DBManager.GetFunds("coins");
                 SIS.DBManager.IncreaseFunds("coins", 300);
                 TotalScore = SIS.DBManager.GetFunds("coins");
                 totalScoreScene.text = TotalScore.ToString();
@@ -574,8 +573,8 @@ public class gameplay : MonoBehaviour
             {
                 SIS.DBManager.IncreaseFunds("coins", -500);
                 TotalScore = SIS.DBManager.GetFunds("coins");
-                hp = Mathf.FloorToInt(210);
-                mp = Mathf.FloorToInt(70);
+                hp = 210;
+                mp = 70;
             }
             else {
                 GoToShop();
@@ -584,8 +583,8 @@ public class gameplay : MonoBehaviour
         }
         else
         {
-            hp = Mathf.FloorToInt(120);
-            mp = Mathf.FloorToInt(40);
+            hp = 120;
+            mp = 40;
         }
         // The tag is set back so enemies can find the player again after the fail screen untagged
         // it.

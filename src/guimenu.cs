@@ -58,9 +58,6 @@ public class guimenu : MonoBehaviour
     {
         sec += Time.deltaTime;
 
-        int time = Mathf.FloorToInt(sec);
-
-
         // i goes 1, 2, 3, 0 once each time the whole-second count of myTimer becomes even; j
         // blocks a second step within the same even second.
         myTimer += Time.deltaTime;
