@@ -39,13 +39,13 @@ public class inappurchase : MonoBehaviour
 
     public playerSetting[] playerData = new playerSetting[3];
 
-    bool temp;
+    bool initialized;
 
     public static int set;
     // Start is called before the first frame update
     void Start()
     {
-        temp = false;
+        initialized = false;
         playbtn.SetActive(true);
         // After a finished game, every skin except index 0 of each character is locked again and
         // quest progress is cleared.
@@ -78,8 +78,9 @@ public class inappurchase : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The first-frame setup runs in Update rather than Start, with temp making it run once.
-        if (!temp)
+        // The first-frame setup runs in Update rather than Start, with initialized making it run
+        // once.
+        if (!initialized)
         {
             buyy.SetActive(false);
             scorecount = SIS.DBManager.GetFunds("coins");
@@ -92,7 +93,7 @@ public class inappurchase : MonoBehaviour
             playerData[playerNo].player[textureNo].SetActive(true);
             // The default skin of the first character is always marked owned.
             PlayerPrefs.SetInt(playerData[0].player[textureNo].name, 1);
-            temp = true;
+            initialized = true;
         }
         scorecount = SIS.DBManager.GetFunds("coins");
         scoretxt.text = scorecount.ToString();
