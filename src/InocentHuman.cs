@@ -26,10 +26,10 @@ public class InocentHuman : MonoBehaviour
 
     public static bool run;
 
-    private int i;
-    private int j;
-    private int z;
-    private int y;
+    private int runStarted;
+    private int cueStarted;
+    private int approached;
+    private int calm;
 
 
 
@@ -78,13 +78,13 @@ public class InocentHuman : MonoBehaviour
                
                 GetComponent<AudioSource>().clip = null;
                 GetComponent<AudioSource>().Stop();
-                if (y == 0)
+                if (calm == 0)
                 {
-                    y = 1;
+                    calm = 1;
                 }
-                i = 0;
-                j = 0;
-                z = 0;
+                runStarted = 0;
+                cueStarted = 0;
+                approached = 0;
             }
 
             else
@@ -101,24 +101,24 @@ public class InocentHuman : MonoBehaviour
                     }
 
                     
-                    y = 0;
-                    if (z == 0)
+                    calm = 0;
+                    if (approached == 0)
                     {
                         // attackSound is never loaded in this class, so the camera receives
                         // whatever value the field holds.
                         cam.GetComponent<AudioSource>().clip = attackSound;
                             cam.GetComponent<AudioSource>().Play();
-                        z = 1;
+                        approached = 1;
                     }
 
                     for (int i = 0; i < enemies.Length; i++)
                     {
-                        if (enemies[i].GetComponent<AudioSource>().clip == null && j == 0 && attackSound1 != null)
+                        if (enemies[i].GetComponent<AudioSource>().clip == null && cueStarted == 0 && attackSound1 != null)
                         {
                             StartCoroutine(soundplay());
                             GetComponent<AudioSource>().clip = attackSound1;
                             GetComponent<AudioSource>().Play();
-                            j = 1;
+                            cueStarted = 1;
                         }
                     }
                 }
@@ -128,12 +128,12 @@ public class InocentHuman : MonoBehaviour
                 if (enemy.GetComponent<ownAI>())
                 {
                   enemy.GetComponent<ownAI>().enabled = true;
-                    // i makes the Run clip start once per approach and is reset to 0 when the
-                    // player moves past 20 units.
-                    if (i == 0)
+                    // runStarted makes the Run clip start once per approach and is reset to 0 when
+                    // the player moves past 20 units.
+                    if (runStarted == 0)
                     {
                         GetComponent<Animation>().Play("Run");
-                        i = 1;
+                        runStarted = 1;
                     }
                    enemy.GetComponent<ownPatrollingAi>().enabled = true;
                 }
@@ -156,7 +156,7 @@ public class InocentHuman : MonoBehaviour
         yield return new WaitForSeconds(2);
         GetComponent<AudioSource>().Stop();
         yield return new WaitForSeconds(7);
-        j = 0;
+        cueStarted = 0;
 
     }
 }

@@ -17,7 +17,7 @@ public class idleinocent : MonoBehaviour
 
     private float dist;
 
-    private AudioClip attackSound;
+    private AudioClip natureSound;
     public AudioClip attackSound1;
     public static bool sound = false;
 
@@ -25,10 +25,10 @@ public class idleinocent : MonoBehaviour
 
     public static bool run;
 
-    private int i;
-    private int j;
-    private int z;
-    private int y;
+    private int runStarted;
+    private int cueStarted;
+    private int approached;
+    private int calm;
 
 
 
@@ -69,19 +69,19 @@ public class idleinocent : MonoBehaviour
                 }
                 GetComponent<AudioSource>().clip = null;
                 GetComponent<AudioSource>().Stop();
-                // y makes the ambient clip start on the camera only once per calm spell; it is
+                // calm makes the ambient clip start on the camera only once per calm spell; it is
                 // reset to 0 when the player comes back within 18.
-                if (y == 0)
+                if (calm == 0)
                 {
-                    attackSound = (AudioClip)Resources.Load("naturesounds 1", typeof(AudioClip));
-                    cam.GetComponent<AudioSource>().clip = attackSound;
+                    natureSound = (AudioClip)Resources.Load("naturesounds 1", typeof(AudioClip));
+                    cam.GetComponent<AudioSource>().clip = natureSound;
                     cam.GetComponent<AudioSource>().Play();
-                    y = 1;
+                    calm = 1;
                 }
-                // Clearing j here lets the alarm cue play again on the next approach.
-                i = 0;
-                j = 0;
-                z = 0;
+                // Clearing cueStarted here lets the alarm cue play again on the next approach.
+                runStarted = 0;
+                cueStarted = 0;
+                approached = 0;
             }
 
             else if (dist < 18)
@@ -95,22 +95,22 @@ public class idleinocent : MonoBehaviour
                     enemy.GetComponent<PatrollingAiC>().Run = true;
                 }
 
-                y = 0;
-                if (z == 0)
+                calm = 0;
+                if (approached == 0)
                 {
-                    z = 1;
+                    approached = 1;
                 }
 
                 for (int i = 0; i < enemies.Length; i++)
                 {
-                    // j stays 1 from the first match until soundplay resets it, so at most one cue
-                    // starts even when several attackers qualify.
-                    if (enemies[i].GetComponent<AudioSource>().clip == null && j == 0 && attackSound1 != null)
+                    // cueStarted stays 1 from the first match until soundplay resets it, so at most
+                    // one cue starts even when several attackers qualify.
+                    if (enemies[i].GetComponent<AudioSource>().clip == null && cueStarted == 0 && attackSound1 != null)
                     {
                         StartCoroutine(soundplay());
                         GetComponent<AudioSource>().clip = attackSound1;
                         GetComponent<AudioSource>().Play();
-                        j = 1;
+                        cueStarted = 1;
                     }
                 }
             }
@@ -118,15 +118,15 @@ public class idleinocent : MonoBehaviour
     }
 
     /// <summary>
-    /// Cuts the cue after 2 seconds, then holds j at 1 for 7 more, so cues start at least 9 seconds
-    /// apart.
+    /// Cuts the cue after 2 seconds, then holds cueStarted at 1 for 7 more, so cues start at least
+    /// 9 seconds apart.
     /// </summary>
     IEnumerator soundplay()
     {
         yield return new WaitForSeconds(2);
         GetComponent<AudioSource>().Stop();
         yield return new WaitForSeconds(7);
-        j = 0;
+        cueStarted = 0;
 
     }
 }
