@@ -22,7 +22,6 @@ public class guimenu : MonoBehaviour
     public Button exit;
     public GameObject rateUs;
   
-    float sec;
     Color col;
     int i = 0;
     int j = 0;
@@ -56,8 +55,6 @@ public class guimenu : MonoBehaviour
     }
     void Update()
     {
-        sec += Time.deltaTime;
-
         // i goes 1, 2, 3, 0 once each time the whole-second count of myTimer becomes even; j
         // blocks a second step within the same even second.
         myTimer += Time.deltaTime;
